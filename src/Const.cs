@@ -1,6 +1,5 @@
 using UnityEngine;
 using Newtonsoft.Json.Linq;
-using UnityEngine.SceneManagement;
 
 public class Const
 {

@@ -42,6 +42,7 @@ public class MUniRxWWWRequest : MonoBehaviour
         UnityWebRequest request = UnityWebRequest.Get(url);
         //等待访问完毕  
         yield return request.SendWebRequest();
+        mDic.Remove(url);
         // Network and HTTP errors both report the error text with false; otherwise the body text
         // with true.
         if (request.isNetworkError || request.isHttpError)

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Wanderer.Galbevel;
-using DarkTonic.MasterAudio;
 using UniRx;
 using EasyExcelGenerated;
 using UnityEngine.Events;
@@ -80,7 +78,7 @@ public class MainPage : UIBase
         pigBt.onClick.AddListener(() =>
         {
             CSingleton<AudioManager>.Instance.BtClick();
-            UIManager.Instance.Show<PiggyBankUI>();
+            UIManager.Instance.Show<PigMoneyUI>();
         });
         tiBt.onClick.AddListener(() =>
         {

@@ -53,6 +53,8 @@ public class PigMoneyUI : UIBase
 
     void OnGet()
     {
-        Debug.Log("增加红包币逻辑。");
+        CSingleton<MainPlayManager>.Instance.AddRew(new RewData(RewType.Red, PigMoneyData.instance.LastDayPigMoney));
+        PigMoneyData.instance.LastDayPigMoney = 0;
+        UpdateUI();
     }
 }

@@ -30,6 +30,7 @@ public class RunLightCtro : CSingleton<RunLightCtro>
         if (runLight.vegDic.Keys.Count == 0)
         {
             var info = CSingleton<StaticData>.Instance.GetInfo<OrderConfig>(runLight.order);
+            if (info == null) { var list = CSingleton<StaticData>.Instance.GetInfoList<OrderConfig>(); info = list[list.Count - 1]; }
             for (int i = 0; i < info.VegId.Length; i++)
             {
                 if (!runLight.vegDic.ContainsKey(info.VegId[i]))
@@ -49,6 +50,7 @@ public class RunLightCtro : CSingleton<RunLightCtro>
         if (runLight.vegDic.Keys.Count == 0)
         {
             var info = CSingleton<StaticData>.Instance.GetInfo<OrderConfig>(runLight.order);
+            if (info == null) { var list = CSingleton<StaticData>.Instance.GetInfoList<OrderConfig>(); info = list[list.Count - 1]; }
             for (int i = 0; i < info.VegId.Length; i++)
             {
                 if (!runLight.vegDic.ContainsKey(info.VegId[i]))

@@ -93,6 +93,7 @@ public class WeChatContral
 			if (failBack != null)
 				failBack();
 		};
+		Wechat.Instance.PushHbSpeed(complete, onfaild);
 	}
 
 	//提交关卡
@@ -105,6 +106,7 @@ public class WeChatContral
 		WeChat_AndroidHelps.Callback onfaild = (string message) => {
 			DebugScript.Log("微信_提交关卡:失败");
 		};
+		Wechat.Instance.PushLevel(complete, onfaild);
 	}
 	
 	//微信提现

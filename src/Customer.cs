@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>A customer (its behaviour is not in this code).</summary>
+public class Customer : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+namespace EasyExcelGenerated
+{
+    public class CustomerTalkConfig : EasyExcel.EERowData
+    {
+        public int Id;
+        public int MainType;
+        public int Type;
+    }
+}

@@ -1,0 +1,8 @@
+namespace EasyExcelGenerated
+{
+    public class SignInConfig : EasyExcel.EERowData
+    {
+        public int Id;
+        public int reward;
+    }
+}

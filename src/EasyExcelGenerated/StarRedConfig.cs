@@ -1,0 +1,8 @@
+namespace EasyExcelGenerated
+{
+    public class StarRedConfig : EasyExcel.EERowData
+    {
+        public int Id;
+        public float StarNum;
+    }
+}

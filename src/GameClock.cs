@@ -1,0 +1,6 @@
+using System;
+
+public static class GameClock
+{
+    public static DateTime GetGameTime => DateTime.Now;
+}

@@ -1,0 +1,15 @@
+namespace Util
+{
+    public class Singleton<T> where T : new()
+    {
+        private static T instance;
+        public static T Instance
+        {
+            get
+            {
+                if (instance == null) instance = new T();
+                return instance;
+            }
+        }
+    }
+}
