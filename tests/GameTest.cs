@@ -21,21 +21,21 @@ public abstract class GameTest
     }
 
     // Drops every object and static value, as a new process would; the save folder stays.
+    // Singletons and scene objects go back to null, other static objects are made anew.
     protected static void ResetStatics()
     {
         Engine.Reset();
-        foreach (var asm in new[] { typeof(MainGame).Assembly, typeof(Wechat).Assembly })
-            foreach (var t in asm.GetTypes().Where(t => !t.Name.Contains('<') && t.Namespace != "UnityEngine" && !(t.Namespace ?? "").StartsWith("UnityEngine.")))
+        var types = new[] { typeof(MainGame).Assembly, typeof(Wechat).Assembly }.SelectMany(a => a.GetTypes())
+            .Where(t => !(t.Namespace ?? "").StartsWith("UnityEngine") && !t.ContainsGenericParameters && !t.Name.Contains('<'))
+            .SelectMany(t => new[] { t }.Concat(Bases(t))).Append(typeof(Util.Singleton<AdControl>)).Distinct();
+        foreach (var t in types)
+            foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
             {
-                var types = new[] { t }.Concat(Bases(t)).Where(x => !x.ContainsGenericParameters);
-                foreach (var x in types)
-                {
-                    foreach (var f in x.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                    x.TypeInitializer?.Invoke(null, null);
-                }
+                object v = f.IsLiteral ? null : f.GetValue(null);
+                if (v == null || v is string || v is Delegate || v.GetType().IsValueType) continue;
+                if (f.IsInitOnly) (v as System.Collections.IDictionary)?.Clear();
+                else f.SetValue(null, v is UnityEngine.Object || t.IsGenericType ? null : Activator.CreateInstance(v.GetType(), true));
             }
-        foreach (var f in typeof(Util.Singleton<AdControl>).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic)) f.SetValue(null, null);
     }
 
     static System.Collections.Generic.IEnumerable<Type> Bases(Type t)
