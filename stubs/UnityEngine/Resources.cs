@@ -70,6 +70,7 @@ namespace UnityEngine
                     var c = Child(g, p.Name);
                     Apply(c, (JObject)p.Value);
                     var (o, f) = Field(g, p.Name);
+                    for (var a = g.transform.parent; f == null && a != null; a = a.parent) (o, f) = Field(a.gameObject, p.Name);
                     if (f != null && IsRef(f.FieldType)) f.SetValue(o, Pick(c, f.FieldType));
                 }
             if (n["lists"] is JObject lists)
