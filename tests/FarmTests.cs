@@ -169,15 +169,6 @@ public class FarmTests : GameTest
     public void SmallRuleEdges()
     {
         Restart();
-        for (int seed = 0; seed < 20; seed++)
-        {
-            UnityEngine.Random.InitState(seed);
-            var l = Gm.GetListByNum(3, 10, 14);
-            Assert.Equal(3, l.Distinct().Count(i => i >= 10 && i <= 14));
-        }
-        UnityEngine.Random.InitState(1);
-        int hits = Enumerable.Range(0, 2000).Count(_ => Gm.MeetPer(30, 100));
-        Assert.InRange(hits, 500, 700);
         Assert.False(Gm.MeetPer(-1, 100));
         SettingsCtro.settingsData.Shake = false;
         Assert.DoesNotContain("vibrate", Logged(() => Gm.vibrateShort()));

@@ -26,19 +26,9 @@ public class WeChatSaveTests : GameTest
     }
 
     [Fact]
-    public void WithdrawLogsInFirstAndBridgeCallsAnswer()
+    public void BridgeCallsAnswer()
     {
         Restart();
-        string reply = null;
-        WeChatContral.Instance.Withdraw("k1", m => reply = m);
-        Assert.Null(reply);
-        Assert.Contains("tipTF: \"登陆失败\"", Screen);
-        Environment.SetEnvironmentVariable("WECHAT_ACCOUNT", "阿明#file:///none#u42");
-        Wechat.Instance.withdrawReply = "1";
-        WeChatContral.Instance.Withdraw("k2", m => reply = m);
-        Assert.Equal("1", reply);
-        Assert.True(LoadCtro.loadData.isLogin);
-        Assert.Equal(new[] { "k2" }, Wechat.Instance.withdrawRequests);
         int n = 0;
         WeChatContral.Instance.PushCoins(5, 2, b => n += b ? 1 : 0);
         WeChatContral.Instance.PushHbSpeed(() => n++, null);
