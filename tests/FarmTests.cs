@@ -9,16 +9,6 @@ public class FarmTests : GameTest
     static GameManager Gm => CSingleton<GameManager>.Instance;
     static RedPage Red => Page<RedPage>();
 
-    static string Logged(Action a)
-    {
-        var log = new StringWriter();
-        var o = Console.Out;
-        Console.SetOut(log);
-        a();
-        Console.SetOut(o);
-        return log.ToString();
-    }
-
     static void Plant(int plot, int row)
     {
         Tap("equips" + plot + "/plotBt");

@@ -58,6 +58,16 @@ public abstract class GameTest
     protected static void Click(UnityEngine.UI.Button b) { b.onClick.Invoke(); Engine.Tick(0.05f); }
     protected static string Screen => Engine.Screen();
 
+    // What the game logged while a ran.
+    protected static string Logged(Action a)
+    {
+        var log = new StringWriter();
+        var o = Console.Out;
+        Console.SetOut(log);
+        try { a(); } finally { Console.SetOut(o); }
+        return log.ToString();
+    }
+
     // Ends the tutorial as its last tap does.
     protected static void EndGuide()
     {

@@ -121,24 +121,23 @@ public class OrderTests : GameTest
     {
         Restart();
         EndGuide();
-        var log = new StringWriter();
-        var o = Console.Out;
-        Console.SetOut(log);
-        RL.order = 3;
-        CSingleton<RunLightCtro>.Instance.ResetData();
-        RL.vegDic["2"] = RL.vegDic["3"] = 2;
-        RL.vegDic["4"] = 1;
-        RunLightCtro.mainOrder.InitData();
-        Tap("MainOrder/getBt");
-        Assert.Equal(4, RL.order);
-        Assert.Contains("MainOrder/orderList2/proTF: \"0/1\"", Screen);
-        Assert.Contains("MainOrder/orderList2/nameTF: \"南瓜\"", Screen);
-        Tap("OrderPage/addBt");
-        Assert.Equal(5, RL.order);
-        Assert.Contains("OrderPage/numTF: \"4\"", Screen);
-        Assert.Contains("OrderPage/orderList0/proTF: \"0/2\"", Screen);
-        Console.SetOut(o);
-        Assert.DoesNotContain("[Error]", log.ToString());
+        string log = Logged(() =>
+        {
+            RL.order = 3;
+            CSingleton<RunLightCtro>.Instance.ResetData();
+            RL.vegDic["2"] = RL.vegDic["3"] = 2;
+            RL.vegDic["4"] = 1;
+            RunLightCtro.mainOrder.InitData();
+            Tap("MainOrder/getBt");
+            Assert.Equal(4, RL.order);
+            Assert.Contains("MainOrder/orderList2/proTF: \"0/1\"", Screen);
+            Assert.Contains("MainOrder/orderList2/nameTF: \"南瓜\"", Screen);
+            Tap("OrderPage/addBt");
+            Assert.Equal(5, RL.order);
+            Assert.Contains("OrderPage/numTF: \"4\"", Screen);
+            Assert.Contains("OrderPage/orderList0/proTF: \"0/2\"", Screen);
+        });
+        Assert.DoesNotContain("[Error]", log);
     }
 
     // Job 21: a spin plays the ad, runs the light and lands on a red-envelope slot.
@@ -149,12 +148,7 @@ public class OrderTests : GameTest
         EndGuide();
         ShowOrderPage();
         Tap("OrderPage/addBt");
-        var log = new StringWriter();
-        var o = Console.Out;
-        Console.SetOut(log);
-        Spin(i => OP.runLight.lightList[i].type == 0);
-        Console.SetOut(o);
-        Assert.Contains("ShowRwAd(dddzp_cj_video)", log.ToString());
+        Assert.Contains("ShowRwAd(dddzp_cj_video)", Logged(() => Spin(i => OP.runLight.lightList[i].type == 0)));
         Assert.Equal(2, RL.runIndex);
         Assert.Contains("runLight/timeTF: \"次数:0\"", Screen);
         var red = Page<RedPage>();

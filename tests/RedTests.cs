@@ -14,16 +14,6 @@ public class RedTests : GameTest
         return float.Parse(Red.monTF.text);
     }
 
-    static string Logged(Action a)
-    {
-        var log = new StringWriter();
-        var o = Console.Out;
-        Console.SetOut(log);
-        a();
-        Console.SetOut(o);
-        return log.ToString();
-    }
-
     // Job 23: a harvest envelope shows its title and amount, opens with its ad and pays red coins and the crop.
     [Fact]
     public void EnvelopeOpenAndGet()

@@ -10,16 +10,6 @@ public class SmallPartsTests : GameTest
 {
     static AudioManager Audio => CSingleton<AudioManager>.Instance;
 
-    static string Logged(Action a)
-    {
-        var log = new StringWriter();
-        var o = Console.Out;
-        Console.SetOut(log);
-        a();
-        Console.SetOut(o);
-        return log.ToString();
-    }
-
     // Job 12: audio volumes follow the saved switches; Play maps names through MusicInfo; ChangeBGM, StopMusic, StopSound, BtClick.
     [Fact]
     public void AudioFollowsSwitches()

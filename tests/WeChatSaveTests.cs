@@ -36,12 +36,7 @@ public class WeChatSaveTests : GameTest
         WeChatContral.Instance.NiMing(m => n++);
         WeChatContral.Instance.Share(m => n++);
         Assert.Equal(5, n);
-        var log = new StringWriter();
-        var old = Console.Out;
-        Console.SetOut(log);
-        WeChatContral.Instance.PushLevel();
-        Console.SetOut(old);
-        Assert.Contains("微信_提交兑换币成功回调:ok", log.ToString());
+        Assert.Contains("微信_提交兑换币成功回调:ok", Logged(WeChatContral.Instance.PushLevel));
     }
 
     // Job 36: saves written by the jobs are read back by the next start.
