@@ -50,7 +50,10 @@ public class FlowScript : MonoBehaviour
         UpVegConfig up = CSingleton<StaticData>.Instance.GetInfo<UpVegConfig>(veg.Id + "_" + data.level);
         data.vegNum += veg.ReceiveGood * (up == null ? 1 : up.UpPro);
         CSingleton<RunLightCtro>.Instance.AddVeg(veg.Id);
-        CSingleton<TaskCtro>.Instance.AddMainTaskTimes(TaskType.GetVeg, 1);
+        // Only the vegetable that the current GetVeg task names counts towards it.
+        TaskConfig task = MainTaskPage.mThis.currConfig;
+        if (task != null && (TaskType)task.TaskType == TaskType.GetVeg && task.TaskPars.ToString() == veg.Id)
+            CSingleton<TaskCtro>.Instance.AddMainTaskTimes(TaskType.GetVeg, 1);
         MainPlayManager.SavePlayData();
         EventSystem.Broadcast(EventEnum.VegClick);
     }

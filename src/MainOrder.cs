@@ -40,6 +40,7 @@ public class MainOrder : MonoBehaviour
                 // ResetData reads the config for the new order, so order must already be
                 // incremented here.
                 CSingleton<RunLightCtro>.Instance.ResetData();
+                RunLightCtro.Save();
                 InitData();
                 CSingleton<DayTaskAchiCtro>.Instance.AddDayTaskSave(DayTaskAndAchiType.PromotedCount, 1);
             }

@@ -445,8 +445,9 @@ public class MainPage : UIBase
     {
         // Daily counters are reset when the stored date is more than 200 days away from the next
         // day, or is not the same day as the game clock. Both branches do the same work: water
-        // charges go back to 20, the sign-in, clock-in, task and profile controllers refresh, the
-        // video count is cleared, login count goes up, and the stored date moves to now.
+        // charges go back to 20, the sign-in, clock-in, task and profile controllers refresh, today's
+        // pig money becomes yesterday's, the video count is cleared, login count goes up, and the
+        // stored date moves to now.
         if (TimeExtension.ForTimeToNextDay(CenterManager.centerData.inGameDate).Days >200)
 
         {
@@ -455,6 +456,7 @@ public class MainPage : UIBase
             CSingleton<ClockInCtro>.Instance.RefreshData();
             CSingleton<DayTaskAchiCtro>.Instance.RefreshDayTaskProgress();
             CSingleton<PlayerInfoCtro>.Instance.RefreshData();
+            PigMoneyData.instance.DayUpdate();
             CenterManager.centerData.inGameDate = GameClock.GetGameTime;
             CenterManager.centerData.vedioNum = 0;
             CenterManager.centerData.loginTimes++;
@@ -467,6 +469,7 @@ public class MainPage : UIBase
             CSingleton<ClockInCtro>.Instance.RefreshData();
             CSingleton<DayTaskAchiCtro>.Instance.RefreshDayTaskProgress();
             CSingleton<PlayerInfoCtro>.Instance.RefreshData();
+            PigMoneyData.instance.DayUpdate();
             CenterManager.centerData.inGameDate = GameClock.GetGameTime;
             CenterManager.centerData.vedioNum = 0;
             CenterManager.centerData.loginTimes++;

@@ -17,7 +17,7 @@ public class PigMoneyData
             return _instance;
         }
     }
-    float dayMax;
+    float dayMax => CSingleton<StaticData>.Instance.GetGlobal("PIG_DAY_MAX")[0];
     /// <summary>
     /// 天数修改
     /// </summary>

@@ -19,6 +19,7 @@ public class PiggyBankData : CSingleton<PiggyBankData>
     public void UpdatePiggyBank(int num)
     {
         pigData.deposit += num;
+        PigMoneyData.instance.TodayDayPigMoney += num;
         SaveGame.Save<PigData>("PiggyBankData.dat", pigData);
     }
 }

@@ -321,7 +321,7 @@ public class RedPage : UIBase
     //初始化页面
     public void pageInit(RedIn r)
     {
-        // A second request while one is open is dropped here; see OpenPass for the Gold case.
+        // A second request while one is open is dropped here.
         if (OpenPass(r)) return;
 
         // Reset before UpdateUI reads it, so a previous envelope's extra progress does not show
@@ -545,14 +545,7 @@ public class RedPage : UIBase
     /// <returns></returns>
     public bool OpenPass(RedIn r)
     {
-        //红包已打开时跳过，收益红包直接推进索引
-        if (isOpen && r == RedIn.Gold)
-        {
-            // A Gold milestone met while another envelope is open is still counted, so its index
-            // is not shown again later.
-            MainPlayManager.playData.goldIndex ++;
-            MainPlayManager.SavePlayData();
-        }
+        //红包已打开时跳过；收益红包的索引已由 GoldRedDeal 推进
         return isOpen;
     }
 }

@@ -60,7 +60,6 @@ public class SolicitCtro : MonoBehaviour
 
     public void Init()
     {
-        timesTF.text = "x" + MainPlayManager.playData.solicitTimes;
         if (MainPlayManager.playData.solicitTimes < maxTimes)
         {
             TimeSpan ts = TimeExtension.ForTimeToNextDay(MainPlayManager.playData.solicitLockTime);
@@ -83,6 +82,7 @@ public class SolicitCtro : MonoBehaviour
                 BackTimeDeal();
             }
         }
+        timesTF.text = "x" + MainPlayManager.playData.solicitTimes;
     }
 
 

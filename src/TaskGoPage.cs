@@ -33,6 +33,7 @@ public class TaskGoPage : UIBase
         });
         getBt.onClick.AddListener(() =>
         {
+            if (!canGet) return;
             CSingleton<AudioManager>.Instance.BtClick();
             // Advances to the next task before paying. The reward uses the config still held by
             // this page.

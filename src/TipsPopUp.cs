@@ -21,7 +21,7 @@ public class TipsPopUp : UIBase
 
     public void OpenMonLackTips(bool isBt = false)
     {
-        Open("金币不足，快去收获蔬菜赚金币吧！", null);
+        Open((isBt ? "" : "金币不足，") + "快去收获蔬菜赚金币吧！", null);
     }
 
     public void OpenSpeedUPTips()

@@ -30,6 +30,7 @@ public class BellTaskTests : GameTest
         MainPlayManager.SavePlayData();
         Restart();
         Assert.Equal(9, Play.solicitTimes);
+        Assert.Contains("SolicitCtro/timesTF: \"x9\"", Screen);
         Play.solicitTimes = 10;
         Play.solicitLockTime = DateTime.Now.AddSeconds(-100);
         MainPlayManager.SavePlayData();
@@ -51,6 +52,8 @@ public class BellTaskTests : GameTest
         Tap("MainTaskPage/taskBt");
         Assert.Contains("TaskGoPage/desTF: \"招揽1位客人\"", Screen);
         Assert.Contains("TaskGoPage/proTF: \"任务进度：0/1\"", Screen);
+        Click(Page<TaskGoPage>().getBt);
+        Assert.Equal((100, 0), (Play.coin, TaskCtro.taskData.taskIndex));
         Ring();
         Assert.Contains("TaskGoPage/proTF: \"任务进度：1/1\"", Screen);
         Assert.DoesNotContain("goBt", Screen);
@@ -74,6 +77,19 @@ public class BellTaskTests : GameTest
         Assert.Equal(100, Play.redNum);
         Assert.Equal(100, Play.coin);
         Assert.Equal(2, TaskCtro.taskData.taskIndex);
+    }
+
+    [Fact]
+    public void OnlyTheNamedVegetableCountsForItsHarvestTask()
+    {
+        TaskCtro.taskData.taskIndex = 1;
+        TaskCtro.Save();
+        Restart();
+        foreach (var id in new[] { "2", "1" })
+            FlowScript.mThis.OneGold(Vector2.zero, new RewData(RewType.Veg), 1, 0.1f, CSingleton<StaticData>.Instance.GetInfo<VegConfig>(id));
+        Engine.Tick(1);
+        Assert.Equal(1, TaskCtro.taskData.paraDic[TaskType.GetVeg]);
+        Assert.Contains("MainTaskPage/proTF: \"1/2\"", Screen);
     }
 
     [Fact]

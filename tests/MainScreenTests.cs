@@ -52,7 +52,7 @@ public class MainScreenTests : GameTest
             Tap("MainPage/" + bt);
             Assert.True(page().gameObject.activeSelf, bt);
         }
-        Assert.Equal("金币不足，快去收获蔬菜赚金币吧！", Page<TipsPopUp>().tipTF.text);
+        Assert.Equal("快去收获蔬菜赚金币吧！", Page<TipsPopUp>().tipTF.text);
     }
 
     [Fact]
@@ -114,7 +114,7 @@ public class MainScreenTests : GameTest
         Red.ShowRed(RedIn.Air);
         Main.AddRew(new RewData(RewType.Gold, 150));
         Engine.Tick(0.1f);
-        Assert.Equal(3, Play.goldIndex); // counted by GoldRedDeal and again by OpenPass
+        Assert.Equal(2, Play.goldIndex); // counted once, by GoldRedDeal
         Assert.Equal(RedIn.Air, Red.redIn);
         Assert.Contains("RedPage/desTF: \"恭喜获得气泡红包\"", Screen);
     }

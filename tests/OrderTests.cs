@@ -72,6 +72,8 @@ public class OrderTests : GameTest
         Assert.Contains("MainOrder/orderList2/nameTF: \"土豆\"", Screen);
         Assert.Equal(1, DayTaskAchiCtro.dayTaskAchiData.dayDic[DayTaskAndAchiType.PromotedCount]);
         Assert.True(OP.gameObject.activeSelf);
+        Restart();
+        Assert.Equal((2, 0), (RL.order, RL.vegDic["1"]));
     }
 
     [Fact]

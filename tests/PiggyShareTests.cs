@@ -9,18 +9,19 @@ public class PiggyShareTests : GameTest
     static ShearRedPage Share => Page<ShearRedPage>();
     static int[] Ids => Share.cList.Select(c => c.data.id).ToArray();
 
-    // Job 26: the piggy window shows today's money, or yesterday's with a get button after DayUpdate.
+    // Job 26: an envelope's pig bonus shows as today's money; the next day as yesterday's, with a get button.
     [Fact]
     public void PiggyWindow()
     {
         Restart();
+        PiggyBankData.Instance.UpdatePiggyBank(4);
         Tap("MainPage/pigBt");
-        Assert.Contains("PigMoneyUI/txtIcon: \"0.00<size=30>%进度值</size>\"", Screen);
+        Assert.Contains("PigMoneyUI/txtIcon: \"4.00<size=30>%进度值</size>\"", Screen);
         Assert.False(Pig.btnGet.gameObject.activeSelf);
         Assert.False(Pig.GetRed());
-        Tap("PigMoneyUI/btnClose");
-        PlayerPrefs.SetFloat("TodayDayPigMoney", 4);
-        PigMoneyData.instance.DayUpdate();
+        CenterManager.centerData.inGameDate = System.DateTime.Now.AddDays(-1);
+        CenterManager.SavePlayData();
+        Restart();
         Assert.Equal(0, PigMoneyData.instance.TodayDayPigMoney);
         Tap("MainPage/pigBt");
         Assert.Contains("PigMoneyUI/txtIcon: \"4.00<size=30>%进度值</size>\"", Screen);
