@@ -34,6 +34,11 @@ public class UIGuidePanel : MonoSingleton<UIGuidePanel>
         GuideCtro.guideData.isGuided = GuideCtro.guideData.guideIndex >= CSingleton<StaticData>.Instance.GetInfoList<GuideConfig>().Count;
         GuideCtro.Save();
         ShowGuide();
+        if (!GuideCtro.guideData.isGuided) return;
+        // The guide hid the function buttons and the dog (MainPage.ShowGuide); bring them back.
+        MainPage main = UIManager.Instance.GetBase<MainPage>();
+        main.funBox.SetActive(true);
+        main.dog.gameObject.SetActive(true);
     }
 
     public void GoNextGuide()

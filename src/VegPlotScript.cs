@@ -37,8 +37,10 @@ public class VegPlotScript : EquipBase
     void Update()
     {
         if (data == null || !IsGrowUp) return;
+        float last = data.growTime;
         data.growTime -= Time.deltaTime;
-        if (data.growTime <= 0) MainPlayManager.SavePlayData();
+        // Saved each time the shown second changes, so a restart keeps the time left.
+        if (System.Math.Ceiling(data.growTime) < System.Math.Ceiling(last)) MainPlayManager.SavePlayData();
         ShowState();
     }
 

@@ -12,6 +12,7 @@ public class BellTaskTests : GameTest
     public void Bell()
     {
         Restart();
+        Assert.Contains("SolicitCtro/proImg fill=0.00", Screen);
         Ring();
         Assert.Equal(14, Play.solicitTimes);
         Assert.Single(CSingleton<GameManager>.Instance.waitEatCus);
@@ -107,6 +108,12 @@ public class BellTaskTests : GameTest
         Tap("MainTaskPage/taskBt");
         Tap("TaskGoPage/goBt");
         Assert.Contains("LockTipPage/nameTF: \"南瓜\"", Screen);
+        TaskCtro.taskData.taskIndex = 6;
+        CSingleton<TaskCtro>.Instance.ShowTask();
+        Tap("MainTaskPage/taskBt");
+        Tap("TaskGoPage/goBt");
+        Assert.Contains("LockTipPage/nameTF: \"菜地3\"", Screen);
+        Assert.Contains("LockTipPage/unlockBt [tap]", Screen);
         Page<TaskGoPage>().GoDeal(CSingleton<StaticData>.Instance.GetInfoList<TaskConfig>()[2]);
         Assert.Equal(WeakType.UpVeg, guide.curWeak);
         Assert.True(Page<EquipPage>().gameObject.activeSelf);

@@ -10,8 +10,9 @@ public class DailyTests : GameTest
     [Fact]
     public void CheckIn()
     {
+        EndGuide();
         Restart();
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Assert.Contains("rewardList0/countText: \"50\"", Screen);
         Tap("getSignInPrizeBtn");
         Engine.Tick(1);
@@ -24,8 +25,9 @@ public class DailyTests : GameTest
     [Fact]
     public void SecondClaimSameDayIsRefusedAndDay7Wraps()
     {
+        EndGuide();
         Restart();
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Tap("getSignInPrizeBtn");
         Click(Page<UISignInPage>().getSignInPrizeBtn);
         Engine.Tick(1);
@@ -34,7 +36,7 @@ public class DailyTests : GameTest
         Sign.signInDayTimes = 7;
         Sign.lastSignInTimestamp -= 86400;
         Tap("UISignInPage/closeBtn");
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Tap("getSignInPrizeBtn");
         Engine.Tick(1);
         Assert.Equal(100, Play.redNum);
@@ -47,14 +49,15 @@ public class DailyTests : GameTest
     {
         Sign.lastSignInTimestamp = Helper.GetNowTimestamp();
         SignInCtro.Save();
+        EndGuide();
         Restart();
         Assert.False(Dot.activeSelf);
         Engine.Tick(60);
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Assert.InRange(Page<UISignInPage>().pro.fillAmount, 0.14f, 0.15f);
         Tap("UISignInPage/closeBtn");
         Assert.True(Dot.activeSelf);
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Tap("getOnlinePrizeBtn");
         Engine.Tick(1);
         Assert.Equal(100, Play.redNum);
@@ -65,8 +68,9 @@ public class DailyTests : GameTest
     [Fact]
     public void OnlineTierNeedsItsSecondsAndEndsAfterFour()
     {
+        EndGuide();
         Restart();
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         var btn = Page<UISignInPage>().getOnlinePrizeBtn;
         Sign.getOnlineGrade = 1;
         Sign.onlineTimes = 179;
@@ -90,12 +94,13 @@ public class DailyTests : GameTest
         Sign.onlineTimes = 500;
         Sign.getOnlineGrade = 3;
         SignInCtro.Save();
+        EndGuide();
         Restart();
         var ctro = CSingleton<SignInCtro>.Instance;
         Assert.True(ctro.IsNewDay());
         Assert.Equal(0, Sign.getOnlineGrade);
         Assert.InRange(Sign.onlineTimes, 0, 2);
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Tap("getSignInPrizeBtn");
         Engine.Tick(1);
         Assert.Equal(80, Play.redNum);

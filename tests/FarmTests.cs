@@ -56,7 +56,8 @@ public class FarmTests : GameTest
         EndGuide();
         Plant(0, 0);
         Tap("RedPage/closeBt");
-        Engine.Tick(9);
+        Engine.Tick(8);
+        Restart(); // its second of frames counts too
         Assert.Contains("equips0/stateTF: \"白菜 1秒\"", Screen);
         Engine.Tick(1.1f);
         Assert.Contains("equips0/stateTF: \"可收获\"", Screen);
@@ -69,18 +70,24 @@ public class FarmTests : GameTest
         Assert.Contains("orderList0/proTF: \"1/1\"", Screen);
     }
 
-    // Job 8: the speed-up offer's ad finishes every growing plot; ExtendVegPlot unlocks a plot.
+    // Job 8: the scarecrow's speed-up offer (ad) finishes every growing plot; a locked plot's unlock pays its price and extends it.
     [Fact]
     public void SpeedUpAndExtend()
     {
         Restart();
         Plant(0, 0);
-        Gm.OnScarecrowBtnClick();
-        Engine.Tick(0.05f);
+        Tap("InitEquip/scarecrowBt");
         Assert.Contains("TipsPopUp/tipTF: \"观看视频，所有菜地立即成熟\"", Screen);
         Assert.Contains("ShowRwAd(speed_video)", Logged(() => Tap("TipsPopUp/sureBt")));
         Assert.Contains("equips0/stateTF: \"可收获\"", Screen);
-        Gm.ExtendVegPlot(EquipType.VegPlot3);
+        Tap("equips2/plotBt");
+        Tap("LockTipPage/unlockBt");
+        Assert.Contains("tipTF: \"金钱不足 需要金币： 100\"", Screen);
+        Assert.True(Play.plotDic[EquipType.VegPlot3].isLock);
+        Play.coin = 150;
+        Tap("equips2/plotBt");
+        Tap("LockTipPage/unlockBt");
+        Assert.Equal(50, Play.coin);
         Assert.False(Play.plotDic[EquipType.VegPlot3].isLock);
         Assert.Contains("equips2/stateTF: \"空地\"", Screen);
         Assert.Equal(4, Play.lockPlotIndex);

@@ -43,10 +43,10 @@ public class MainScreenTests : GameTest
         RedWithdrawData.Instance.UpdateVoucherPro(1);
         EndGuide();
         Restart();
-        var pages = new (string, Func<UIBase>)[] { ("signInBtn", Page<UISignInPage>), ("clockInBtn", Page<ClockInPage>),
-            ("dayTaskAchiBtn", Page<DayTaskAchiPage>), ("playDiglettBtn", Page<UISmallGameTwo>), ("flyCutterBtn", Page<UISmallGameOne>),
-            ("playerInfoBtn", Page<PlayerInfoPage>), ("pigBt", Page<PigMoneyUI>), ("tiObj/tiBt", Page<WithdrawUI>), ("eventTestBtn", Page<EventTest>),
-            ("customerBtn", Page<CustomPage>), ("addMonBt", Page<TipsPopUp>), ("equipBt", Page<EquipPage>) };
+        var pages = new (string, Func<UIBase>)[] { ("funBox/signInBtn", Page<UISignInPage>), ("funBox/clockInBtn", Page<ClockInPage>),
+            ("funBox/dayTaskAchiBtn", Page<DayTaskAchiPage>), ("funBox/playDiglettBtn", Page<UISmallGameTwo>), ("funBox/flyCutterBtn", Page<UISmallGameOne>),
+            ("funBox/playerInfoBtn", Page<PlayerInfoPage>), ("funBox/pigBt", Page<PigMoneyUI>), ("tiObj/tiBt", Page<WithdrawUI>), ("funBox/eventTestBtn", Page<EventTest>),
+            ("funBox/customerBtn", Page<CustomPage>), ("funBox/addMonBt", Page<TipsPopUp>), ("equipBt", Page<EquipPage>) };
         foreach (var (bt, page) in pages)
         {
             Tap("MainPage/" + bt);
@@ -59,6 +59,7 @@ public class MainScreenTests : GameTest
     public void EquipButtonDuringAndAfterGuide()
     {
         Restart();
+        Assert.DoesNotContain("funBox", Screen);
         Tap("MainPage/equipBt");
         Assert.True(Page<EquipPage>().gameObject.activeSelf);
         Assert.Equal((EquipPageType.EquipType, "57", 1), (Page<EquipPage>().tab, Page<EquipPage>().itemId, GuideCtro.guideData.guideIndex));
@@ -66,7 +67,9 @@ public class MainScreenTests : GameTest
         Tap("MainPage/equipBt");
         Assert.False(Page<EquipPage>().gameObject.activeSelf);
         Assert.Equal(1, GuideCtro.guideData.guideIndex);
-        EndGuide();
+        for (int i = 0; i < 3; i++) Tap("UIGuidePanel/nextBt");
+        Assert.True(GuideCtro.guideData.isGuided);
+        Assert.True(Page<MainPage>().funBox.activeSelf && Page<MainPage>().dog.gameObject.activeSelf);
         Tap("MainPage/equipBt");
         Assert.True(Page<EquipPage>().gameObject.activeSelf);
     }

@@ -64,6 +64,11 @@ public class OrderTests : GameTest
         Assert.False(RunLightCtro.mainOrder.red.activeSelf);
         Reap(1);
         Assert.Contains("MainOrder/orderList1/proTF: \"1/1\"", Screen);
+        Assert.False(RunLightCtro.mainOrder.red.activeSelf);
+        Plant(0, 2);
+        Engine.Tick(20);
+        Reap(0);
+        Assert.Contains("MainOrder/orderList2/proTF: \"1/1\"", Screen);
         Assert.True(RunLightCtro.mainOrder.red.activeSelf);
         Tap("MainOrder/getBt");
         Assert.Equal(2, RL.order);
@@ -103,6 +108,7 @@ public class OrderTests : GameTest
         Assert.True(OP.orderList[0].finishImg.activeSelf);
         Assert.False(OP.orderList[0].goBt.gameObject.activeSelf);
         Assert.Contains("OrderPage/orderList1/proTF: \"0/1\"", Screen);
+        Assert.Contains("OrderPage/orderList2/nameTF: \"土豆\"", Screen);
         Assert.Contains("OrderPage/numTF: \"0\"", Screen);
         Tap("OrderPage/addBt");
         Assert.Equal(2, RL.order);

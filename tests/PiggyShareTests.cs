@@ -13,9 +13,10 @@ public class PiggyShareTests : GameTest
     [Fact]
     public void PiggyWindow()
     {
+        EndGuide();
         Restart();
         PiggyBankData.Instance.UpdatePiggyBank(4);
-        Tap("MainPage/pigBt");
+        Tap("funBox/pigBt");
         Assert.Contains("PigMoneyUI/txtIcon: \"4.00<size=30>%进度值</size>\"", Screen);
         Assert.False(Pig.btnGet.gameObject.activeSelf);
         Assert.False(Pig.GetRed());
@@ -23,7 +24,7 @@ public class PiggyShareTests : GameTest
         CenterManager.SavePlayData();
         Restart();
         Assert.Equal(0, PigMoneyData.instance.TodayDayPigMoney);
-        Tap("MainPage/pigBt");
+        Tap("funBox/pigBt");
         Assert.Contains("PigMoneyUI/txtIcon: \"4.00<size=30>%进度值</size>\"", Screen);
         Assert.True(Pig.btnGet.gameObject.activeSelf);
         Assert.True(Pig.GetRed());
@@ -32,9 +33,10 @@ public class PiggyShareTests : GameTest
     [Fact]
     public void PiggyGetPaysYesterdayAsRed()
     {
+        EndGuide();
         Restart();
         PigMoneyData.instance.LastDayPigMoney = 2.5f;
-        Tap("MainPage/pigBt");
+        Tap("funBox/pigBt");
         Tap("PigMoneyUI/btnGet");
         Engine.Tick(1);
         Assert.Equal(2.5f, Play.redNum);
@@ -49,6 +51,7 @@ public class PiggyShareTests : GameTest
     [Fact]
     public void RewardIcons()
     {
+        EndGuide();
         Restart();
         var item = Object.Instantiate(Resources.Load<RewItem>("Prefabs/RewItem"));
         var cases = new (RewType t, string icon, bool mark, float scale)[] {
@@ -62,7 +65,7 @@ public class PiggyShareTests : GameTest
             Assert.Equal(c.mark, item.par.activeSelf);
             Assert.Equal(c.scale, item.icon.transform.localScale.x);
         }
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Assert.Contains("rewardList0/dayText: \"第1天\"", Screen);
         Assert.Contains("rewardList6/countText: \"300\"", Screen);
         var cells = Page<UISignInPage>().rewardList;

@@ -62,6 +62,8 @@ public class RedTests : GameTest
         Restart();
         EndGuide();
         float cur = ShowAir();
+        Assert.False(Red.proTF.gameObject.activeInHierarchy || Red.tiTF.gameObject.activeInHierarchy);
+        Assert.Equal(Red.pigAdd.activeSelf, Red.pigNumTF.gameObject.activeInHierarchy);
         Tap("RedPage/one/norBt");
         Assert.Equal(((int)(cur * 0.3f)).ToString(), Red.monTF.text);
         Assert.False(Red.redBox.activeSelf);

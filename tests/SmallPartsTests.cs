@@ -66,10 +66,13 @@ public class SmallPartsTests : GameTest
     public void MergeMeshOnStart()
     {
         var root = new GameObject("farm");
+        var row = new GameObject("row");
+        row.transform.SetParent(root.transform);
+        row.transform.localPosition = new Vector3(100, 0, 0);
         for (int i = 0; i < 2; i++)
         {
             var c = new GameObject("part" + i);
-            c.transform.SetParent(root.transform);
+            c.transform.SetParent(row.transform);
             c.transform.localPosition = new Vector3(10 * i, 0, 0);
             c.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(0, 1, 0) }, triangles = new[] { 0, 1, 2 } };
         }
@@ -77,7 +80,7 @@ public class SmallPartsTests : GameTest
         Engine.Tick(0.05f);
         var m = root.GetComponent<MeshFilter>().sharedMesh;
         Assert.Equal(6, m.vertices.Length);
-        Assert.Equal(11, m.vertices[4].x);
+        Assert.Equal(111, m.vertices[4].x);
         Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, m.triangles);
     }
 

@@ -11,6 +11,7 @@ public class WarehouseVegTests : GameTest
         Play.vegDic["1"].vegNum = 150;
         Tap("equips5/equipBt");
         Assert.Contains("itemPrefab/count: \"150kg\"", Screen);
+        Assert.Equal(4, Screen.Split("/count:").Length - 1);
         Assert.Contains("itemPrefab/describe: \"3kg南瓜,可制作1份南瓜饼\"", Screen);
         Assert.Contains("WarehoursePage/capacityText: \"150kg/500kg\"", Screen);
         Assert.Contains("WarehoursePage/proText: \"30%\"", Screen);
@@ -49,7 +50,8 @@ public class WarehouseVegTests : GameTest
         Assert.DoesNotContain("TipsPopUp", Screen);
         Tap("vegItems1/lockBt2");
         Assert.Contains("TipsPopUp/tipTF: \"金币不足，快去收获蔬菜赚金币吧！\"", Screen);
-        Tap("vegItems3/lockBt");
+        Assert.DoesNotContain("vegItems0/lockGO", Screen);
+        Tap("vegItems3/lockGO/lockBt");
         Assert.Contains("LockTipPage/nameTF: \"南瓜\"", Screen);
         Assert.Equal(0, Play.vegDic["2"].level);
     }

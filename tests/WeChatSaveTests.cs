@@ -9,6 +9,7 @@ public class WeChatSaveTests : GameTest
     [Fact]
     public void WeChatLogin()
     {
+        EndGuide();
         Restart();
         string png = Path.Combine(saveDir, "a.png");
         File.WriteAllBytes(png, new byte[] { 137, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 4, 0, 0, 0, 3 });
@@ -18,7 +19,7 @@ public class WeChatSaveTests : GameTest
         Engine.Tick(1);
         Assert.True(ok && LoadCtro.loadData.isLogin);
         Restart();
-        Tap("MainPage/playerInfoBtn");
+        Tap("funBox/playerInfoBtn");
         Assert.Contains("PlayerInfoPage/nameTF: \"阿明\"", Screen);
         Assert.Contains("PlayerInfoPage/idTF: \"u42\"", Screen);
         Assert.Equal(4, Page<PlayerInfoPage>().touImg.sprite.texture.width);
@@ -43,9 +44,10 @@ public class WeChatSaveTests : GameTest
     [Fact]
     public void SavesAreReadBack()
     {
+        EndGuide();
         Restart();
         for (int i = 0; i < 8; i++) Tap("SolicitCtro/solicitBtn");
-        Tap("MainPage/signInBtn");
+        Tap("funBox/signInBtn");
         Tap("getSignInPrizeBtn");
         Engine.Tick(1);
         Restart();

@@ -136,7 +136,15 @@ namespace UnityEngine
         public Vector3 localPosition { get => lp; set => lp = value; }
         public Vector3 position { get => lp; set => lp = value; }
         public Vector3 localScale { get => ls; set => ls = value; }
-        public Matrix4x4 localToWorldMatrix => new Matrix4x4 { m00 = ls.x, m11 = ls.y, m22 = ls.z, m03 = lp.x, m13 = lp.y, m23 = lp.z, m33 = 1 };
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                var m = p?.localToWorldMatrix ?? new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
+                var t = m.MultiplyPoint3x4(lp);
+                return new Matrix4x4 { m00 = m.m00 * ls.x, m11 = m.m11 * ls.y, m22 = m.m22 * ls.z, m03 = t.x, m13 = t.y, m23 = t.z, m33 = 1 };
+            }
+        }
         public Transform parent { get => p; set => SetParent(value); }
         public int childCount => ch.Count;
         public Transform GetChild(int index) => ch[index];
