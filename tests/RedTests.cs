@@ -63,7 +63,7 @@ public class RedTests : GameTest
         EndGuide();
         float cur = ShowAir();
         Assert.False(Red.proTF.gameObject.activeInHierarchy || Red.tiTF.gameObject.activeInHierarchy);
-        Assert.Equal(Red.pigAdd.activeSelf, Red.pigNumTF.gameObject.activeInHierarchy);
+        Assert.False(Red.pigNumTF.gameObject.activeInHierarchy);
         Tap("RedPage/one/norBt");
         Assert.Equal(((int)(cur * 0.3f)).ToString(), Red.monTF.text);
         Assert.False(Red.redBox.activeSelf);
