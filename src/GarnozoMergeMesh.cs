@@ -17,13 +17,15 @@ public class GarnozoMergeMesh : MonoBehaviour
         for (int i = 0; i < meshfilter.Length; i++)
         {
             combineInstance[i].mesh = meshfilter[i].sharedMesh;    //获取子物体网格
-            combineInstance[i].transform = meshfilter[i].transform.localToWorldMatrix;    // 获取变换矩阵，将子物体转换为世界坐标
+            combineInstance[i].transform = transform.worldToLocalMatrix * meshfilter[i].transform.localToWorldMatrix;    // 获取变换矩阵，将子物体转换为本物体坐标
         }
         // A new Mesh uses 16-bit indices by default, so all parts together must stay within 65535
         // vertices.
         var yy = new Mesh();                 //预设一个最终的网格
         yy.CombineMeshes(combineInstance);    //合并所有子物体的网格
-        this.gameObject.AddComponent<MeshFilter>().sharedMesh = yy;    //将合并后的网格给父物体上的网格过滤器进行显示
+        MeshFilter filter = GetComponent<MeshFilter>();
+        if (filter == null) filter = this.gameObject.AddComponent<MeshFilter>();
+        filter.sharedMesh = yy;    //将合并后的网格给父物体上的网格过滤器进行显示
     }
 
 }

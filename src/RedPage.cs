@@ -282,6 +282,7 @@ public class RedPage : UIBase
     //展示红包
     public void ShowRed(RedIn r, VegData veg)
     {
+        if (OpenPass(r)) return;
         vegData = veg;
         foodData = null;
         pageInit(r);
@@ -289,6 +290,7 @@ public class RedPage : UIBase
     //展示红包
     public void ShowRed(RedIn r, FoodData food)
     {
+        if (OpenPass(r)) return;
         vegData = null;
         foodData = food;
         pageInit(r);
@@ -301,20 +303,23 @@ public class RedPage : UIBase
     //order红包打开
     public void OrderOpenRed(RedIn r)
     {
+        if (OpenPass(r)) return;
         pageInit(r);
         UpdateUI();
         BaseOpenDeal();
     }
     /// <summary>
-    /// The action is kept in call and run once after the envelope is opened.
+    /// The action is kept in call and run once after the envelope is opened; hiding the page drops it.
     /// </summary>
     public void StandOpenRed(RedIn r, Action a)
     {
+        if (OpenPass(r)) return;
         call = a;
         pageInit(r);
     }
     public void AirOpenRed(RedIn r, Action a)
     {
+        if (OpenPass(r)) return;
         call = a;
         pageInit(r);
     }
@@ -533,6 +538,7 @@ public class RedPage : UIBase
     public void RedHide()
     {
         isOpen = false;
+        call = null;
         AdControl.Instance.HideBanner();
         AdControl.Instance.hideMessageAd();
         Hide();

@@ -29,22 +29,24 @@ public class ShearItemScript : MonoBehaviour
             MainPlayManager.playData.shearDic[config.Id].isGet = true;
             AdControl.Instance.UMParsSave("xjfh_task_get", config.Id.ToString());
             //二次概率
+            float rew = 0;
             if (UnityEngine.Random.Range(0f, 1f) <= config.Pro)
             {
+                rew = config.Rew;
                 MainPlayManager.playData.shareRed += config.Rew;
+                FlowScript.mThis.GloadGold(getBt.transform, new RewData(RewType.Share), 3, 0.3f);
             }
             else
             {
                 TipScript.mThis.ShowTipTwo("本次未获得现金奖励,再接再厉哦\t!");
             }
             MainPlayManager.SavePlayData();
-            FlowScript.mThis.GloadGold(getBt.transform, new RewData(RewType.Share), 3, 0.3f);
             EventSystem.Broadcast(EventSystem.EventType.ShearChange);
             TimerSystem.Instance.AddTimeTask(() =>
             {
                 // The previous total is passed so the page can animate up to the new value after
                 // the fly effect.
-                UIManager.Instance.GetBase<ShearRedPage>().ChangePro(MainPlayManager.playData.shareRed - config.Rew);
+                UIManager.Instance.GetBase<ShearRedPage>().ChangePro(MainPlayManager.playData.shareRed - rew);
             }, 1.3f);
         });
         goBt.onClick.AddListener(() =>

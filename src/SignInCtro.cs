@@ -60,13 +60,13 @@ public class SignInCtro : CSingleton<SignInCtro>
     {
         switch (signInData.getOnlineGrade)
         {
-            case 1:
+            case 0:
                 return "1";
-            case 2:
+            case 1:
                 return "3";
-            case 3:
+            case 2:
                 return "5";
-            case 4:
+            case 3:
                 return "10";
         }
         return "1";

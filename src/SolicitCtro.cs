@@ -93,7 +93,7 @@ public class SolicitCtro : MonoBehaviour
     {
         if(proTwe!=null)
         {
-            proTwe.Pause();
+            proTwe.Kill();
             proTwe = null;
             proImg.fillAmount = 0;
         }

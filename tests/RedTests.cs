@@ -96,14 +96,27 @@ public class RedTests : GameTest
     {
         Restart();
         EndGuide();
-        float cur = ShowAir();
         Red.ShowRed(RedIn.Veg, Play.vegDic["1"]);
-        Assert.Equal(RedIn.Air, Red.redIn);
-        Assert.Equal("恭喜获得气泡红包", Red.desTF.text);
+        Engine.Tick(0.1f);
+        float cur = float.Parse(Red.monTF.text);
+        bool aired = false;
+        Red.ShowRed(RedIn.Veg, Play.vegDic["2"]);
+        Red.AirOpenRed(RedIn.Air, () => aired = true);
+        Red.OrderOpenRed(RedIn.Order);
+        Assert.Equal(RedIn.Veg, Red.redIn);
+        Assert.Equal("恭喜成功收获白菜!", Red.desTF.text);
         Assert.Equal(cur.ToString(), Red.monTF.text);
+        Assert.Equal(RedState.Nor, Red.state);
+        Assert.Equal(0, RedWithdrawData.Instance.redData.voucherPro);
+        Tap("RedPage/one/openBt");
+        Tap("RedPage/two/getBt");
+        Engine.Tick(1);
+        Assert.Equal(cur, Play.redNum);
+        Assert.Equal((5, 0), (Play.vegDic["1"].vegNum, Play.vegDic["2"].vegNum));
+        Assert.False(aired);
     }
 
-    // Job 24: the bubble drifts and bobs; a tap opens the bubble envelope and opening it hides the bubble.
+    // Job 24: the bubble drifts and bobs; a tap opens the bubble envelope; opening it, not another, hides the bubble.
     [Fact]
     public void Bubble()
     {
@@ -119,6 +132,12 @@ public class RedTests : GameTest
         float x = t.anchoredPosition.x;
         Engine.Tick(1);
         Assert.True(t.anchoredPosition.x > x);
+        Tap("RedPaoScript/buBt");
+        Tap("RedPage/closeBt");
+        Red.ShowRed(RedIn.Food);
+        Tap("RedPage/one/openBt");
+        Tap("RedPage/two/getBt");
+        Assert.True(b.buBt.gameObject.activeSelf);
         Tap("RedPaoScript/buBt");
         Assert.Equal("恭喜获得气泡红包", Red.desTF.text);
         Tap("RedPage/one/openBt");

@@ -61,11 +61,13 @@ public class SmallPartsTests : GameTest
         Assert.False(ui.gameObject.activeSelf);
     }
 
-    // Job 15: GarnozoMergeMesh puts one mesh holding every child mesh on its object.
+    // Job 15: GarnozoMergeMesh puts one mesh holding its own and every child mesh, in its own space, on its object.
     [Fact]
     public void MergeMeshOnStart()
     {
         var root = new GameObject("farm");
+        root.transform.localPosition = new Vector3(1000, 0, 0);
+        root.AddComponent<MeshFilter>().sharedMesh = Triangle();
         var row = new GameObject("row");
         row.transform.SetParent(root.transform);
         row.transform.localPosition = new Vector3(100, 0, 0);
@@ -74,15 +76,18 @@ public class SmallPartsTests : GameTest
             var c = new GameObject("part" + i);
             c.transform.SetParent(row.transform);
             c.transform.localPosition = new Vector3(10 * i, 0, 0);
-            c.AddComponent<MeshFilter>().sharedMesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(0, 1, 0) }, triangles = new[] { 0, 1, 2 } };
+            c.AddComponent<MeshFilter>().sharedMesh = Triangle();
         }
         root.AddComponent<GarnozoMergeMesh>();
         Engine.Tick(0.05f);
         var m = root.GetComponent<MeshFilter>().sharedMesh;
-        Assert.Equal(6, m.vertices.Length);
-        Assert.Equal(111, m.vertices[4].x);
-        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5 }, m.triangles);
+        Assert.Equal(9, m.vertices.Length);
+        Assert.Equal(1, m.vertices[1].x);
+        Assert.Equal(111, m.vertices[7].x);
+        Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 8 }, m.triangles);
     }
+
+    static Mesh Triangle() => new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(0, 1, 0) }, triangles = new[] { 0, 1, 2 } };
 
     // Job 16: GetWWW answers (body, true) or (error, false); the same url can be asked again.
     [Fact]

@@ -44,6 +44,12 @@ namespace UnityEngine
             m00 * p.x + m01 * p.y + m02 * p.z + m03,
             m10 * p.x + m11 * p.y + m12 * p.z + m13,
             m20 * p.x + m21 * p.y + m22 * p.z + m23);
+        // The stand-in's transforms carry no rotation, so its matrices hold only scale and translation.
+        public static Matrix4x4 operator *(Matrix4x4 a, Matrix4x4 b)
+        {
+            var t = a.MultiplyPoint3x4(new Vector3(b.m03, b.m13, b.m23));
+            return new Matrix4x4 { m00 = a.m00 * b.m00, m11 = a.m11 * b.m11, m22 = a.m22 * b.m22, m03 = t.x, m13 = t.y, m23 = t.z, m33 = 1 };
+        }
     }
 
     public struct CombineInstance

@@ -61,6 +61,8 @@ namespace UnityEngine
         internal Component Get(Type t) => comps.Find(t.IsInstanceOfType);
         internal Component Add(Type t)
         {
+            // As in Unity, an object holds one MeshFilter at most; a second AddComponent gives null.
+            if (t == typeof(MeshFilter) && Get(t) != null) return null;
             var c = (Component)Activator.CreateInstance(t, true);
             c.gameObject = this;
             comps.Add(c);
@@ -143,6 +145,14 @@ namespace UnityEngine
                 var m = p?.localToWorldMatrix ?? new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
                 var t = m.MultiplyPoint3x4(lp);
                 return new Matrix4x4 { m00 = m.m00 * ls.x, m11 = m.m11 * ls.y, m22 = m.m22 * ls.z, m03 = t.x, m13 = t.y, m23 = t.z, m33 = 1 };
+            }
+        }
+        public Matrix4x4 worldToLocalMatrix
+        {
+            get
+            {
+                var m = localToWorldMatrix;
+                return new Matrix4x4 { m00 = 1 / m.m00, m11 = 1 / m.m11, m22 = 1 / m.m22, m03 = -m.m03 / m.m00, m13 = -m.m13 / m.m11, m23 = -m.m23 / m.m22, m33 = 1 };
             }
         }
         public Transform parent { get => p; set => SetParent(value); }
