@@ -142,9 +142,8 @@ namespace UnityEngine
         {
             get
             {
-                var m = p?.localToWorldMatrix ?? new Matrix4x4 { m00 = 1, m11 = 1, m22 = 1, m33 = 1 };
-                var t = m.MultiplyPoint3x4(lp);
-                return new Matrix4x4 { m00 = m.m00 * ls.x, m11 = m.m11 * ls.y, m22 = m.m22 * ls.z, m03 = t.x, m13 = t.y, m23 = t.z, m33 = 1 };
+                var local = new Matrix4x4 { m00 = ls.x, m11 = ls.y, m22 = ls.z, m03 = lp.x, m13 = lp.y, m23 = lp.z, m33 = 1 };
+                return p is null ? local : p.localToWorldMatrix * local;
             }
         }
         public Matrix4x4 worldToLocalMatrix
