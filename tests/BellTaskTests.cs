@@ -7,7 +7,7 @@ public class BellTaskTests : GameTest
 {
     static void Ring() { for (int i = 0; i < 8; i++) Tap("SolicitCtro/solicitBtn"); }
 
-    // Job 31: bell: eight taps spend a ticket and call a customer; the ticket refills in 30 s.
+    // Bell: eight taps spend a ticket and call a customer; the ticket refills in 30 s.
     [Fact]
     public void Bell()
     {
@@ -45,7 +45,7 @@ public class BellTaskTests : GameTest
         Assert.Equal(15, Play.solicitTimes);
     }
 
-    // Job 32: task page from the task line shows progress; get pays gold and moves to the next task.
+    // Task page from the task line shows progress; get pays gold and moves to the next task.
     [Fact]
     public void TaskPage()
     {

@@ -6,7 +6,7 @@ public class DailyTests : GameTest
     static SignInData Sign => SignInCtro.signInData;
     static GameObject Dot => MonoSingleton<MainRedPointManager>.Instance.signInRed;
 
-    // Job 29: check-in: today's claim (ad) pays the day's red coins and marks the day.
+    // Check-in: today's claim (ad) pays the day's red coins and marks the day.
     [Fact]
     public void CheckIn()
     {
@@ -43,7 +43,7 @@ public class DailyTests : GameTest
         Assert.Equal(1, Sign.signInDayTimes);
     }
 
-    // Job 30: online rewards: a reached tier's claim (ad) pays its video reward; close refreshes the red dot.
+    // Online rewards: a reached tier's claim (ad) pays its video reward; close refreshes the red dot.
     [Fact]
     public void OnlineRewards()
     {

@@ -15,7 +15,7 @@ public class FarmTests : GameTest
         Tap("VegSeedPage/rowBts" + row);
     }
 
-    // Job 5: planting pays PlantCost, grows the plot, opens the new-vegetable envelope, counts share goals and pops the share page.
+    // Planting pays PlantCost, grows the plot, opens the new-vegetable envelope, counts share goals and pops the share page.
     [Fact]
     public void PlantOnEmptyPlot()
     {
@@ -33,7 +33,7 @@ public class FarmTests : GameTest
         Assert.True(Page<ShearRedPage>().gameObject.activeSelf);
     }
 
-    // Job 6: a locked vegetable's seed row unlocks it for LockCondition coins.
+    // A locked vegetable's seed row unlocks it for LockCondition coins.
     [Fact]
     public void UnlockVegetableFromSeedPage()
     {
@@ -48,7 +48,7 @@ public class FarmTests : GameTest
         Assert.Contains("equips0/stateTF: \"空地\"", Screen);
     }
 
-    // Job 7: a planted plot ripens after GrowTime; its envelope delivers the crop and counts it for the order.
+    // A planted plot ripens after GrowTime; its envelope delivers the crop and counts it for the order.
     [Fact]
     public void GrowAndHarvest()
     {
@@ -70,7 +70,7 @@ public class FarmTests : GameTest
         Assert.Contains("orderList0/proTF: \"1/1\"", Screen);
     }
 
-    // Job 8: the scarecrow's speed-up offer (ad) finishes every growing plot; a locked plot's unlock pays its price and extends it.
+    // The scarecrow's speed-up offer (ad) finishes every growing plot; a locked plot's unlock pays its price and extends it.
     [Fact]
     public void SpeedUpAndExtend()
     {
@@ -93,7 +93,7 @@ public class FarmTests : GameTest
         Assert.Equal(4, Play.lockPlotIndex);
     }
 
-    // Job 9: unlocking a vegetable unlocks its foods and special customers; achievements record the counts.
+    // Unlocking a vegetable unlocks its foods and special customers; achievements record the counts.
     [Fact]
     public void CodexFollowsVegetables()
     {
@@ -106,7 +106,7 @@ public class FarmTests : GameTest
         Assert.Equal((4, 2), (achi[AchiType.VegClassCount], achi[AchiType.GuestsClassCount]));
     }
 
-    // Job 10: AutoSwitch flips a helper's work/rest state on time and keeps cycling; a short hire ends on its timer.
+    // AutoSwitch flips a helper's work/rest state on time and keeps cycling; a short hire ends on its timer.
     [Fact]
     public void HelpersSwitchOnTime()
     {
@@ -131,7 +131,7 @@ public class FarmTests : GameTest
         Assert.False(MonoSingleton<XiaoPiCtro>.Instance.gameObject.activeSelf);
     }
 
-    // Job 11: GetListByNum, MeetPer, vibrateShort and CanRedDeal.
+    // GetListByNum, MeetPer, vibrateShort and CanRedDeal.
     [Fact]
     public void SmallRules()
     {

@@ -7,7 +7,7 @@ public class MainScreenTests : GameTest
     static MainPlayManager Main => CSingleton<MainPlayManager>.Instance;
     static RedPage Red => Page<RedPage>();
 
-    // Job 1: start seeds and saves a new farm, fills the main screen, resets the day, counts online seconds; a second start loads the save.
+    // Start seeds and saves a new farm, fills the main screen, resets the day, counts online seconds; a second start loads the save.
     [Fact]
     public void StartSeedsThenLoadsTheSave()
     {
@@ -34,7 +34,7 @@ public class MainScreenTests : GameTest
         Assert.Equal(1, CenterManager.centerData.loginTimes);
     }
 
-    // Job 2: the main buttons open their pages; withdraw only with a voucher.
+    // The main buttons open their pages; withdraw only with a voucher.
     [Fact]
     public void MainButtonsOpenTheirPages()
     {
@@ -74,7 +74,7 @@ public class MainScreenTests : GameTest
         Assert.True(Page<EquipPage>().gameObject.activeSelf);
     }
 
-    // Job 3: a reward counts the label from old to new and pulses its box.
+    // A reward counts the label from old to new and pulses its box.
     [Fact]
     public void RewardCountsTheLabelUp()
     {
@@ -89,7 +89,7 @@ public class MainScreenTests : GameTest
         Assert.Equal(1, page.goldBox.localScale.x, 3);
     }
 
-    // Job 4: passing a star or gold milestone opens its envelope once and moves the index.
+    // Passing a star or gold milestone opens its envelope once and moves the index.
     [Fact]
     public void MilestonesOpenTheirEnvelopes()
     {

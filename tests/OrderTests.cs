@@ -50,7 +50,7 @@ public class OrderTests : GameTest
 
     static int Lit => OP.runLight.lightList.FindIndex(l => l.light.activeSelf);
 
-    // Job 19: order sidebar shows progress; a full order completes on tap and opens the order page.
+    // Order sidebar shows progress; a full order completes on tap and opens the order page.
     [Fact]
     public void OrderSidebar()
     {
@@ -97,7 +97,7 @@ public class OrderTests : GameTest
         Assert.Contains("MainOrder/orderList0/proTF: \"1/1\"", Screen);
     }
 
-    // Job 20: order page rows, go button, add button, finished count and close.
+    // Order page rows, go button, add button, finished count and close.
     [Fact]
     public void OrderPageRowsAddGoAndClose()
     {
@@ -148,7 +148,7 @@ public class OrderTests : GameTest
         Assert.DoesNotContain("[Error]", log);
     }
 
-    // Job 21: a spin plays the ad, runs the light and lands on a red-envelope slot.
+    // A spin plays the ad, runs the light and lands on a red-envelope slot.
     [Fact]
     public void WheelSpin()
     {
@@ -239,7 +239,7 @@ public class OrderTests : GameTest
         Assert.Equal(5, w.withdrawRequests.Count);
     }
 
-    // Job 22: wheel and order state is saved in RunLight.dat and read by the next start.
+    // Wheel and order state is saved in RunLight.dat and read by the next start.
     [Fact]
     public void WheelStatePersists()
     {

@@ -9,7 +9,7 @@ public class PiggyShareTests : GameTest
     static ShearRedPage Share => Page<ShearRedPage>();
     static int[] Ids => Share.cList.Select(c => c.data.id).ToArray();
 
-    // Job 26: an envelope's pig bonus shows as today's money; the next day as yesterday's, with a get button.
+    // An envelope's pig bonus shows as today's money; the next day as yesterday's, with a get button.
     [Fact]
     public void PiggyWindow()
     {
@@ -47,7 +47,7 @@ public class PiggyShareTests : GameTest
         Assert.Equal(0, PigMoneyData.instance.LastDayPigMoney);
     }
 
-    // Job 27: reward icons by type with the marker, and the check-in day cells.
+    // Reward icons by type with the marker, and the check-in day cells.
     [Fact]
     public void RewardIcons()
     {
@@ -73,7 +73,7 @@ public class PiggyShareTests : GameTest
         Assert.Equal(0, cells[1].currentMask.alpha + cells[1].finishMask.alpha);
     }
 
-    // Job 28: share goals sorted claimable first and claimed last, progress, ticker, tip and go.
+    // Share goals sorted claimable first and claimed last, progress, ticker, tip and go.
     [Fact]
     public void ShareGoals()
     {

@@ -14,7 +14,7 @@ public class RedTests : GameTest
         return float.Parse(Red.monTF.text);
     }
 
-    // Job 23: a harvest envelope shows its title and amount, opens with its ad and pays red coins and the crop.
+    // A harvest envelope shows its title and amount, opens with its ad and pays red coins and the crop.
     [Fact]
     public void EnvelopeOpenAndGet()
     {
@@ -116,7 +116,7 @@ public class RedTests : GameTest
         Assert.False(aired);
     }
 
-    // Job 24: the bubble drifts and bobs; a tap opens the bubble envelope; opening it, not another, hides the bubble.
+    // The bubble drifts and bobs; a tap opens the bubble envelope; opening it, not another, hides the bubble.
     [Fact]
     public void Bubble()
     {
@@ -144,7 +144,7 @@ public class RedTests : GameTest
         Assert.False(b.buBt.gameObject.activeSelf);
     }
 
-    // Job 25: the missed-withdraw note shows "+n"; closing runs the callback and hides it.
+    // The missed-withdraw note shows "+n"; closing runs the callback and hides it.
     [Fact]
     public void MissWithdrawNote()
     {

@@ -10,7 +10,7 @@ public class SmallPartsTests : GameTest
 {
     static AudioManager Audio => CSingleton<AudioManager>.Instance;
 
-    // Job 12: audio volumes follow the saved switches; Play maps names through MusicInfo; ChangeBGM, StopMusic, StopSound, BtClick.
+    // Audio volumes follow the saved switches; Play maps names through MusicInfo; ChangeBGM, StopMusic, StopSound, BtClick.
     [Fact]
     public void AudioFollowsSwitches()
     {
@@ -31,7 +31,7 @@ public class SmallPartsTests : GameTest
         Assert.Equal("", Logged(Audio.BtClick));
     }
 
-    // Job 13: atlases load once; GetSprite gives the sprite or logs a missing atlas.
+    // Atlases load once; GetSprite gives the sprite or logs a missing atlas.
     [Fact]
     public void AtlasSprites()
     {
@@ -44,7 +44,7 @@ public class SmallPartsTests : GameTest
         Assert.Null(s);
     }
 
-    // Job 14: the explain dialog shows one row per line, cloning and hiding rows; the sure button closes it.
+    // The explain dialog shows one row per line, cloning and hiding rows; the sure button closes it.
     [Fact]
     public void ExplainDialogRows()
     {
@@ -61,7 +61,7 @@ public class SmallPartsTests : GameTest
         Assert.False(ui.gameObject.activeSelf);
     }
 
-    // Job 15: GarnozoMergeMesh puts one mesh holding its own and every child mesh, in its own space, on its object.
+    // GarnozoMergeMesh puts one mesh holding its own and every child mesh, in its own space, on its object.
     [Fact]
     public void MergeMeshOnStart()
     {
@@ -89,7 +89,7 @@ public class SmallPartsTests : GameTest
 
     static Mesh Triangle() => new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(0, 1, 0) }, triangles = new[] { 0, 1, 2 } };
 
-    // Job 16: GetWWW answers (body, true) or (error, false); the same url can be asked again.
+    // GetWWW answers (body, true) or (error, false); the same url can be asked again.
     [Fact]
     public void WebRequestAnswers()
     {
@@ -112,7 +112,7 @@ public class SmallPartsTests : GameTest
         Assert.NotEmpty(got.Value.Item1);
     }
 
-    // Job 17: DelayTime runs the action after t seconds.
+    // DelayTime runs the action after t seconds.
     [Fact]
     public void DelayTimeRunsLater()
     {
@@ -124,7 +124,7 @@ public class SmallPartsTests : GameTest
         Assert.True(done);
     }
 
-    // Job 18: UGUIDrag moves its element with the pointer, keeping the grip offset.
+    // UGUIDrag moves its element with the pointer, keeping the grip offset.
     [Fact]
     public void DragKeepsGrip()
     {

@@ -3,7 +3,7 @@ using Xunit;
 
 public class WarehouseVegTests : GameTest
 {
-    // Job 33: warehouse: every vegetable with its stock and recipe, fill against capacity, close.
+    // Warehouse: every vegetable with its stock and recipe, fill against capacity, close.
     [Fact]
     public void Warehouse()
     {
@@ -19,7 +19,7 @@ public class WarehouseVegTests : GameTest
         Assert.DoesNotContain("WarehoursePage", Screen);
     }
 
-    // Job 34: vegetable upgrade pays coins and vegetables, levels up and counts the task.
+    // Vegetable upgrade pays coins and vegetables, levels up and counts the task.
     [Fact]
     public void VegetableUpgrade()
     {

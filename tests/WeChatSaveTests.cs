@@ -5,7 +5,7 @@ using Xunit;
 
 public class WeChatSaveTests : GameTest
 {
-    // Job 35: WeChat login saves name, id and avatar; the main and player pages show them.
+    // WeChat login saves name, id and avatar; the main and player pages show them.
     [Fact]
     public void WeChatLogin()
     {
@@ -40,7 +40,7 @@ public class WeChatSaveTests : GameTest
         Assert.Contains("微信_提交兑换币成功回调:ok", Logged(WeChatContral.Instance.PushLevel));
     }
 
-    // Job 36: saves written by the jobs are read back by the next start.
+    // Saves written during play are read back by the next start.
     [Fact]
     public void SavesAreReadBack()
     {
