@@ -40,8 +40,8 @@ public class ExplainUI : UIBase
             {
 
                 // Child 0 was re-enabled at i = 0, so the clone starts active.
-                GameObject T = GameObject.Instantiate(Content.GetChild(0), Content, false).gameObject;
-                T.GetComponent<Text>().text = mlist[i];
+                GameObject row = GameObject.Instantiate(Content.GetChild(0), Content, false).gameObject;
+                row.GetComponent<Text>().text = mlist[i];
             }
         }
     }

@@ -21,11 +21,11 @@ public class GarnozoMergeMesh : MonoBehaviour
         }
         // A new Mesh uses 16-bit indices by default, so all parts together must stay within 65535
         // vertices.
-        var yy = new Mesh();                 //预设一个最终的网格
-        yy.CombineMeshes(combineInstance);    //合并所有子物体的网格
+        var mesh = new Mesh();                 //预设一个最终的网格
+        mesh.CombineMeshes(combineInstance);    //合并所有子物体的网格
         MeshFilter filter = GetComponent<MeshFilter>();
         if (filter == null) filter = this.gameObject.AddComponent<MeshFilter>();
-        filter.sharedMesh = yy;    //将合并后的网格给父物体上的网格过滤器进行显示
+        filter.sharedMesh = mesh;    //将合并后的网格给父物体上的网格过滤器进行显示
     }
 
 }

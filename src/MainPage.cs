@@ -30,7 +30,7 @@ public class MainPage : UIBase
     public GameObject tiObj;
 
     bool isClick;
-    Tween g, r, s,p;
+    Tween goldTween, redTween, starTween, pigTween;
     public Image touImg;
 
     private void Awake()
@@ -126,7 +126,7 @@ public class MainPage : UIBase
             redTF.text = "" + MainPlayManager.playData.redNum;
         });
 
-        GameObject kk = new GameObject("kk");
+        new GameObject("kk");
  
 
 
@@ -198,7 +198,7 @@ public class MainPage : UIBase
         {
             CSingleton<GameManager>.Instance.equipDic.Add(MonoSingleton<InitEquip>.Instance.equips[i].equipType, MonoSingleton<InitEquip>.Instance.equips[i]);
         }
-       int ginIndex=1;
+       int plotIndex=1;
         // A save counts as new only when both the equipment and plot dictionaries are empty. In
         // that case every table below is seeded and saved; otherwise the saved data is only pushed
         // back into the scene objects.
@@ -240,11 +240,11 @@ public class MainPage : UIBase
                             plotData.equipId = configs[i].EquipId;
                             MainPlayManager.playData.plotDic.Add((EquipType)configs[i].EquipType, plotData);
                             ((VegPlotScript)CSingleton<GameManager>.Instance.equipDic[(EquipType)configs[i].EquipType]).Init(plotData);
-                            // ginIndex starts at 1 and counts "Veg" entries in config order. Each
+                            // plotIndex starts at 1 and counts "Veg" entries in config order. Each
                             // veg entry with a nonzero id overwrites lockPlotIndex, so the last
                             // one wins. For example, if the second veg entry is the last with an
-                            // id, ginIndex is 2 and lockPlotIndex becomes 3.
-                            MainPlayManager.playData.lockPlotIndex = ginIndex+1; 
+                            // id, plotIndex is 2 and lockPlotIndex becomes 3.
+                            MainPlayManager.playData.lockPlotIndex = plotIndex+1; 
                             List<EquipBaseData> datas = new List<EquipBaseData>();
                             List<EquipConfig> equipConfigs = CSingleton<StaticData>.Instance.equipTypeDic[configs[i].EquipType];
                             for (int j = 0; j < equipConfigs.Count; j++)
@@ -263,7 +263,7 @@ public class MainPage : UIBase
                             }
                             MainPlayManager.playData.equipBuyDic.Add((EquipType)configs[i].EquipType, datas);
                         }
-                        ginIndex++;
+                        plotIndex++;
                     }
                     else
                     {
@@ -409,15 +409,15 @@ public class MainPage : UIBase
                 CSingleton<GameManager>.Instance.takenOutVegDic.Add(vegConfigs[i].Id, new VegData(vegConfigs[i].Id,0, true));
             }
         }
-        List<AssistantConfig> assistantConfigs1 = CSingleton<StaticData>.Instance.GetInfoList<AssistantConfig>();
-        for (int i = 0; i < assistantConfigs1.Count; i++)
+        List<AssistantConfig> assistConfigs = CSingleton<StaticData>.Instance.GetInfoList<AssistantConfig>();
+        for (int i = 0; i < assistConfigs.Count; i++)
         {
             // Short-term hire flags are cleared on every Show. Only assistants whose isLock is
             // false are handed to AutoSwitch.
-            CSingleton<GameManager>.Instance.assistShortEmploy[assistantConfigs1[i].Id] = false;
-            if (!MainPlayManager.playData.assistDic[assistantConfigs1[i].Id].isLock)
+            CSingleton<GameManager>.Instance.assistShortEmploy[assistConfigs[i].Id] = false;
+            if (!MainPlayManager.playData.assistDic[assistConfigs[i].Id].isLock)
             {
-                CSingleton<GameManager>.Instance.AutoSwitch(MainPlayManager.playData.assistDic[assistantConfigs1[i].Id]);
+                CSingleton<GameManager>.Instance.AutoSwitch(MainPlayManager.playData.assistDic[assistConfigs[i].Id]);
             }
 
         }
@@ -517,20 +517,20 @@ public class MainPage : UIBase
            // The counter counts from start to end over 0.5 s. Number tweens are not guarded, so
            // overlapping calls run at the same time.
            DOTween.To(value =>{ goldTF.text = "" + Helper.ConvertMoney(value); }, start, end, 0.5f);
-            if (g == null)
+            if (goldTween == null)
             {
-                // The box grows to 1.1 over 0.3 s and shrinks back over 0.3 s. g is cleared once
-                // the grow finishes, so a pulse only starts if none is growing.
-                g= goldBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() =>{ goldBox.DOScale(new Vector3(1, 1, 1), 0.3f); g = null; });
+                // The box grows to 1.1 over 0.3 s and shrinks back over 0.3 s. goldTween is cleared
+                // once the grow finishes, so a pulse only starts if none is growing.
+                goldTween = goldBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() =>{ goldBox.DOScale(new Vector3(1, 1, 1), 0.3f); goldTween = null; });
             }
 
         }
         else if (t==RewType.Red)
         {
             DOTween.To(value => { redTF.text = "" + (int)value; }, start, end, 0.5f);
-            if (r == null)
+            if (redTween == null)
             {
-                r = redBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() => { redBox.DOScale(new Vector3(1, 1, 1), 0.3f); r = null; });
+                redTween = redBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() => { redBox.DOScale(new Vector3(1, 1, 1), 0.3f); redTween = null; });
             }
             // Red changes may move the voucher across zero, so the withdraw entry's visibility is
             // rechecked.
@@ -540,17 +540,17 @@ public class MainPage : UIBase
         else if (t==RewType.Star)
         {
             DOTween.To(value => { starTF.text = "" + (int)value; }, start, end, 0.5f);
-            if (s == null)
+            if (starTween == null)
             {
-                s = starBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() => { starBox.DOScale(new Vector3(1, 1, 1), 0.3f); s = null; });
+                starTween = starBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() => { starBox.DOScale(new Vector3(1, 1, 1), 0.3f); starTween = null; });
             }
         }
         else if (t == RewType.Pig)
         {
             DOTween.To(value => { pigTF.text = "" + (int)value; }, start, end, 0.5f);
-            if (p == null)
+            if (pigTween == null)
             {
-                p = pigBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() => { pigBox.DOScale(new Vector3(1, 1, 1), 0.3f); p = null; });
+                pigTween = pigBox.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.3f).OnComplete(() => { pigBox.DOScale(new Vector3(1, 1, 1), 0.3f); pigTween = null; });
             }
         }
     }

@@ -14,12 +14,12 @@ public class RedPaoScript : MonoBehaviour
     public RectTransform ys, zx;
     
     public static RedPaoScript mThis;
-    RectTransform t;
+    RectTransform buRect;
 
     public float jian;
 
     Tween twe;
-    public bool o;
+    public bool isShow;
 
     void Awake()
     {
@@ -30,12 +30,12 @@ public class RedPaoScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        t = buBt.transform.GetRectTransform();
+        buRect = buBt.transform.GetRectTransform();
     }
 
     void toRig()
     {
-        twe = t.DOMoveX(zx.position.x, 8).SetEase(Ease.Linear).OnComplete(() =>
+        twe = buRect.DOMoveX(zx.position.x, 8).SetEase(Ease.Linear).OnComplete(() =>
         {
             toLef();
         });
@@ -43,7 +43,7 @@ public class RedPaoScript : MonoBehaviour
 
     void toLef()
     {
-        twe = t.DOMoveX(ys.position.x, 8).SetEase(Ease.Linear).OnComplete(() =>
+        twe = buRect.DOMoveX(ys.position.x, 8).SetEase(Ease.Linear).OnComplete(() =>
         {
             toRig();
         });
@@ -59,12 +59,12 @@ public class RedPaoScript : MonoBehaviour
 
     public void ShowBul(Vector2 pos)
     {
-        t.anchoredPosition = pos;
+        buRect.anchoredPosition = pos;
         buBt.gameObject.SetActive(true);
-        o = true;
+        isShow = true;
         // Duration scales with the distance from the start point so speed matches the 8 second
         // full pass.
-        twe = t.DOMoveX(zx.position.x, (pos.x - zx.anchoredPosition.x) / (ys.anchoredPosition.x - zx.anchoredPosition.x) * 8).SetEase(Ease.Linear).OnComplete(() =>
+        twe = buRect.DOMoveX(zx.position.x, (pos.x - zx.anchoredPosition.x) / (ys.anchoredPosition.x - zx.anchoredPosition.x) * 8).SetEase(Ease.Linear).OnComplete(() =>
         {
             toLef();
         });
@@ -73,7 +73,7 @@ public class RedPaoScript : MonoBehaviour
     public void HideBul()
     {
         buBt.gameObject.SetActive(false);
-        o = false;
+        isShow = false;
         if (twe != null)
         {
             // The loop tweens chain through OnComplete, so killing the active tween stops the
@@ -84,15 +84,15 @@ public class RedPaoScript : MonoBehaviour
     }
     private void Update()
     {
-        if (o)
+        if (isShow)
         {
-            if (t.anchoredPosition.y >= ys.anchoredPosition.y || t.anchoredPosition.y <= zx.anchoredPosition.y)
+            if (buRect.anchoredPosition.y >= ys.anchoredPosition.y || buRect.anchoredPosition.y <= zx.anchoredPosition.y)
             {
                 // The step sign flips at either vertical bound, so the bubble bobs between the two
                 // y values.
                 jian = -jian;
             }
-            t.anchoredPosition += new Vector2(0,jian);
+            buRect.anchoredPosition += new Vector2(0,jian);
         }
     }
 }

@@ -118,13 +118,13 @@ public class RunLightScript : MonoBehaviour
         }
         // Power values are weights out of 100. E.g. Power {50,30,20} with a roll of 65 gives slot
         // 1. If they sum under 100, a high roll leaves choose at 0.
-        var gei = UnityEngine.Random.Range(0, 100);
+        var roll = UnityEngine.Random.Range(0, 100);
         int sum = 0;
         choose = 0;
         for (int i = 0; i < info.Power.Length; i++)
         {
             sum += info.Power[i];
-            if (gei < sum)
+            if (roll < sum)
             {
                 choose = i;
                 break;

@@ -53,9 +53,9 @@ public class StaticData : CSingleton<StaticData>
             // Equipment rows are grouped by EquipType in table order.
             if (!equipTypeDic.ContainsKey(equip[i].EquipType))
             {
-                List<EquipConfig> upVegConfigs = new List<EquipConfig>();
-                upVegConfigs.Add(equip[i]);
-                equipTypeDic.Add(equip[i].EquipType, upVegConfigs);
+                List<EquipConfig> equipConfigs = new List<EquipConfig>();
+                equipConfigs.Add(equip[i]);
+                equipTypeDic.Add(equip[i].EquipType, equipConfigs);
             }
             else
             {
@@ -70,19 +70,19 @@ public class StaticData : CSingleton<StaticData>
         {
             if (!duDic.ContainsKey((DuBaiMainType)dialog[i].MainType))
             {
-                Dictionary<DuBaiType, List<CustomerTalkConfig>> duBaiList = new Dictionary<DuBaiType, List<CustomerTalkConfig>>();
-                List<CustomerTalkConfig> TalkConfig = new List<CustomerTalkConfig>();
-                TalkConfig.Add(dialog[i]);
-                duBaiList.Add((DuBaiType)dialog[i].Type, TalkConfig);
-                duDic.Add((DuBaiMainType)dialog[i].MainType, duBaiList);
+                Dictionary<DuBaiType, List<CustomerTalkConfig>> duBaiDic = new Dictionary<DuBaiType, List<CustomerTalkConfig>>();
+                List<CustomerTalkConfig> talkConfigs = new List<CustomerTalkConfig>();
+                talkConfigs.Add(dialog[i]);
+                duBaiDic.Add((DuBaiType)dialog[i].Type, talkConfigs);
+                duDic.Add((DuBaiMainType)dialog[i].MainType, duBaiDic);
             }
             else
             {
                 if (!duDic[(DuBaiMainType)dialog[i].MainType].ContainsKey((DuBaiType)dialog[i].Type))
                 {
-                    List<CustomerTalkConfig> TalkConfig = new List<CustomerTalkConfig>();
-                    TalkConfig.Add(dialog[i]);
-                    duDic[(DuBaiMainType)dialog[i].MainType].Add((DuBaiType)dialog[i].Type, TalkConfig);
+                    List<CustomerTalkConfig> talkConfigs = new List<CustomerTalkConfig>();
+                    talkConfigs.Add(dialog[i]);
+                    duDic[(DuBaiMainType)dialog[i].MainType].Add((DuBaiType)dialog[i].Type, talkConfigs);
                 }
                 else
                 {

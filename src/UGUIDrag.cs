@@ -30,19 +30,19 @@ public class UGUIDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
     }
     void SetDragObjPostion(PointerEventData eventData)
     {
-        RectTransform go = GetComponent<RectTransform>();
+        RectTransform rect = GetComponent<RectTransform>();
         Vector3 pWorldpoint;
         //sreaen position -> world position
-        bool isRect = RectTransformUtility.ScreenPointToWorldPointInRectangle(go, eventData.position, eventData.pressEventCamera, out pWorldpoint);
+        bool isRect = RectTransformUtility.ScreenPointToWorldPointInRectangle(rect, eventData.position, eventData.pressEventCamera, out pWorldpoint);
         // If the pointer misses the rectangle's plane, nothing changes.
         if (isRect)
         {
             // Element at (100,50), pointer at (90,40) gives offset (10,10); pointer at (120,40)
             // then places it at (130,50).
             if (isDrag)
-                go.position = pWorldpoint + offset;
+                rect.position = pWorldpoint + offset;
             else
-                offset = go.position - pWorldpoint;
+                offset = rect.position - pWorldpoint;
         }
     }
 
