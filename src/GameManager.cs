@@ -148,9 +148,7 @@ public class GameManager : CSingleton<GameManager>
                 if (!MainPlayManager.playData.unLockVegList.Contains(vegConfig.Id))
                 {
                     MainPlayManager.playData.unLockVegList.Add(vegConfig.Id);
-                    UIBase ui = UIManager.Instance.GetBase<RedPage>();
-                    RedPage page = ui as RedPage;
-                    page.ShowRed(RedIn.NewVeg, new VegData(vegConfig.Id));
+                    UIManager.Instance.GetBase<RedPage>().ShowRed(RedIn.NewVeg, new VegData(vegConfig.Id));
                 }
                 MainPlayManager.SavePlayData();
                UIManager.Instance.GetBase<EquipPage>().RefreshPage();
@@ -168,7 +166,7 @@ public class GameManager : CSingleton<GameManager>
         {
             CSingleton<AudioManager>.Instance.Play(Const.Pay_Success);
             CSingleton<MainPlayManager>.Instance.AddRew(new RewData(RewType.Gold, -vegConfig.PlantCost));
-            (((VegPlotScript)equipDic[selectedVegPlotType])).PlantCallback(vegConfig);
+            ((VegPlotScript)equipDic[selectedVegPlotType]).PlantCallback(vegConfig);
             
             UIManager.Instance.GetBase<VegSeedPage>().Hide();
 
@@ -176,9 +174,7 @@ public class GameManager : CSingleton<GameManager>
             if (!MainPlayManager.playData.unLockVegList.Contains(vegConfig.Id))
             {
                 MainPlayManager.playData.unLockVegList.Add(vegConfig.Id);
-                UIBase ui = UIManager.Instance.GetBase<RedPage>();
-                RedPage page = ui as RedPage;
-                page.ShowRed(RedIn.NewVeg, new VegData(vegConfig.Id));
+                UIManager.Instance.GetBase<RedPage>().ShowRed(RedIn.NewVeg, new VegData(vegConfig.Id));
             }
 
             //种植农田+1
@@ -209,7 +205,7 @@ public class GameManager : CSingleton<GameManager>
     /// </summary>
     public void ExtendVegPlot(EquipType type)
     {
-        (((VegPlotScript)equipDic[type])).ExtendCallback();
+        ((VegPlotScript)equipDic[type]).ExtendCallback();
     }
 
     /// <summary>
@@ -231,7 +227,7 @@ public class GameManager : CSingleton<GameManager>
             // VegPlotScript.
             if (item.Key.ToString().Contains("Veg") && ((VegPlotScript)item.Value).IsGrowUp)
             {
-                (((VegPlotScript)item.Value)).SpeedCallback();
+                ((VegPlotScript)item.Value).SpeedCallback();
             }
         }
     }
@@ -303,7 +299,7 @@ public class GameManager : CSingleton<GameManager>
     public void AutoSwitch(AssistData data)
     {
          // Helper 1 while unlocked has no timer.
-         if ((!data.isLock && data.id == 1))
+         if (!data.isLock && data.id == 1)
         {
             return;
         }

@@ -59,7 +59,7 @@ public class OrderDetailScript : MonoBehaviour
         else
         {
             // Float cast keeps the fraction, e.g. 3 of 5 gives 0.6 instead of integer 0.
-            pro.fillAmount = (float)RunLightCtro.runLight.vegDic[config.Id] / (float)maxNum;
+            pro.fillAmount = (float)RunLightCtro.runLight.vegDic[config.Id] / maxNum;
             proTF.text = RunLightCtro.runLight.vegDic[config.Id] + "/" + maxNum;
             goBt.gameObject.SetActive(true);
             finishImg.SetActive(false);

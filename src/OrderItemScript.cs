@@ -33,7 +33,7 @@ public class OrderItemScript : MonoBehaviour
         else
         {
             // Float division: 2 collected of 4 fills 0.5.
-            pro.fillAmount = (float)RunLightCtro.runLight.vegDic[config.Id] / (float)maxNum;
+            pro.fillAmount = (float)RunLightCtro.runLight.vegDic[config.Id] / maxNum;
             proTF.text = RunLightCtro.runLight.vegDic[config.Id] + "/" + maxNum;
             isFinish = false;
         }

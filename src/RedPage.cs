@@ -410,8 +410,7 @@ public class RedPage : UIBase
         // Step between samples; e.g. count 50 gives t = 0, 0.02 ... 0.98, so the end point itself
         // is never sampled.
         var ratio = (float) (1 / (decimal)count);
-        Vector3[] arr = null;
-        arr = new Vector3[count];
+        Vector3[] arr = new Vector3[count];
         for (int i = 0; i < count; i++)
         {
             arr[i] = BezierCurve(start, middle, end, i * ratio);

@@ -140,7 +140,7 @@ public class SolicitCtro : MonoBehaviour
             {
                 CSingleton<AudioManager>.Instance.Play("Ring_1");
             }
-            proImage.fillAmount = progress / (float)ClickCount;
+            proImage.fillAmount = progress / ClickCount;
             proText.text = string.Format("{0}/{1}", progress, ClickCount);
 
             // Guide hints fire on taps 1 and 5 and when the ticket is spent, at which point

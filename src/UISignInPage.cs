@@ -134,7 +134,7 @@ public class UISignInPage : UIBase
             var curConfig = config[i];
             var tra = onlineList[i];
             tra.Find("Time1").GetComponent<Text>().text = string.Format("{0}分钟", curConfig.duration / 60);
-            tra.Find("Time2").GetComponent<Text>().text = string.Format("{0}分钟", curConfig.duration / 60); ;
+            tra.Find("Time2").GetComponent<Text>().text = string.Format("{0}分钟", curConfig.duration / 60);
             tra.Find("Count").GetComponent<Text>().text = curConfig.reward.ToString();
             tra.Find("Count").gameObject.SetActive(true);
             if (curConfig.duration <= SignInCtro.signInData.onlineTimes)
@@ -176,11 +176,11 @@ public class UISignInPage : UIBase
                 {
                     if (i == 0)
                     {
-                        onlinePro += 1f / proCount * ((float)SignInCtro.signInData.onlineTimes / (float)curConfig.duration);
+                        onlinePro += 1f / proCount * ((float)SignInCtro.signInData.onlineTimes / curConfig.duration);
                     }
                     else
                     {
-                        onlinePro += 2f / proCount * ((float)(SignInCtro.signInData.onlineTimes - config[i - 1].duration) / (float)(curConfig.duration - config[i - 1].duration));
+                        onlinePro += 2f / proCount * ((float)(SignInCtro.signInData.onlineTimes - config[i - 1].duration) / (curConfig.duration - config[i - 1].duration));
                     }
                     otherIsFirst = true;
                 }

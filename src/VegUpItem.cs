@@ -58,9 +58,7 @@ public class VegUpItem : MonoBehaviour
             if (MainPlayManager.playData.upVegTimes >= CSingleton<StaticData>.Instance.GetGlobal(Const.UPVEG_MAX)[0])
             {
                 MainPlayManager.playData.upVegTimes = 0;
-                UIBase ui = UIManager.Instance.GetBase<RedPage>();
-                RedPage page = (RedPage)ui;
-                page.ShowRed(RedIn.UpVeg, new VegData(config.Id));
+                UIManager.Instance.GetBase<RedPage>().ShowRed(RedIn.UpVeg, new VegData(config.Id));
             }
 
             // Saved last so the level, stock, counter and reset above are written together.
