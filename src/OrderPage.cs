@@ -21,7 +21,7 @@ public class OrderPage : UIBase
         closeBt.onClick.AddListener(() =>
         {
             Hide();
-            Singleton<AdControl>.Instance.ShowPicDeal("dddzp_half");
+            Singleton<AdControl>.Instance.ShowPicDeal(Const.dddzp_half);
         });
         addBt.onClick.AddListener(() =>
         {

@@ -228,7 +228,7 @@ public class RedPage : UIBase
         isGetNor = true;
         // Shows the reduced amount; the value is truncated to an int for display, while GetDeal
         // pays the unrounded product.
-        monTF.text = ((int)(curMon * CSingleton<StaticData>.Instance.GetGlobal("VEGNOR_RATE")[0])).ToString();
+        monTF.text = ((int)(curMon * CSingleton<StaticData>.Instance.GetGlobal(Const.VEGNOR_RATE)[0])).ToString();
         BaseOpenDeal();
     }
 
@@ -255,7 +255,7 @@ public class RedPage : UIBase
         if (isGetNor)
         {
             FlowScript.mThis.OneGold(getBt.GetComponent<RectTransform>().anchoredPosition,
-                new RewData(RewType.Red, curMon * CSingleton<StaticData>.Instance.GetGlobal("VEGNOR_RATE")[0]), 5, 0.5f);
+                new RewData(RewType.Red, curMon * CSingleton<StaticData>.Instance.GetGlobal(Const.VEGNOR_RATE)[0]), 5, 0.5f);
         }
         else
         {

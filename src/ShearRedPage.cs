@@ -47,7 +47,7 @@ public class ShearRedPage : UIBase
                 MonoSingleton<UIGuidePanel>.Instance.weakStep = 0;
             }
             Hide();
-            Util.Singleton<AdControl>.Instance.ShowPicDeal("xjfh_half");
+            Util.Singleton<AdControl>.Instance.ShowPicDeal(Const.xjfh_half);
         });
         tiBt.onClick.AddListener(() =>
         {

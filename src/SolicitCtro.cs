@@ -134,11 +134,11 @@ public class SolicitCtro : MonoBehaviour
                     MainPlayManager.playData.solicitLockTime = GameClock.GetGameTime;
                 }
                 SolicitEvent();
-                CSingleton<AudioManager>.Instance.Play("Ring_2");
+                CSingleton<AudioManager>.Instance.Play(Const.Ring_2);
             }
             else
             {
-                CSingleton<AudioManager>.Instance.Play("Ring_1");
+                CSingleton<AudioManager>.Instance.Play(Const.Ring_1);
             }
             proImage.fillAmount = progress / ClickCount;
             proText.text = string.Format("{0}/{1}", progress, ClickCount);
@@ -234,7 +234,7 @@ public class SolicitCtro : MonoBehaviour
     {
         for (int i = 0; i < maxTimes; i++)
         {
-            for (int j = 0; j < 8; j++)
+            for (int j = 0; j < ClickCount; j++)
             {
                 OnBtnClick();
                 yield return wait;

@@ -243,7 +243,7 @@ public class UISignInPage : UIBase
             SignInCtro.Save();
             DealData();
             TipScript.mThis.ShowTip("领取成功");
-            CSingleton<AudioManager>.Instance.Play("Receive_Reward");
+            CSingleton<AudioManager>.Instance.Play(Const.Receive_Reward);
         });
 
 
@@ -274,7 +274,7 @@ public class UISignInPage : UIBase
             Util.Singleton<AdControl>.Instance.UMDaySave("online_get", getTime());
             DealData();
             TipScript.mThis.ShowTip("领取成功");
-            CSingleton<AudioManager>.Instance.Play("Receive_Reward");
+            CSingleton<AudioManager>.Instance.Play(Const.Receive_Reward);
             UIManager.Instance.GetBase<MainPage>().StartOneSce();
             getOnlinePrizeBtn.interactable = CSingleton<SignInCtro>.Instance.OnlineRed();
         });
@@ -304,6 +304,6 @@ public class UISignInPage : UIBase
         // The red point is recomputed on close since check-in or online claims may have cleared
         // it.
         MonoSingleton<MainRedPointManager>.Instance.RefreshRedPoint(RedPointType.SignIn, CSingleton<SignInCtro>.Instance.MainRefreshRedPoint());
-        Util.Singleton<AdControl>.Instance.ShowPicDeal("daily_half");
+        Util.Singleton<AdControl>.Instance.ShowPicDeal(Const.daily_half);
     }
 }
